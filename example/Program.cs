@@ -26,6 +26,7 @@ public static class Program
     {
         Screen.width = 1080;
         Screen.height = 1920;
+        Host.scenes = new Action[] { Scenes.Tutorial };
         SceneManager.LoadScene(0);
         Host.LoadPending();
     }

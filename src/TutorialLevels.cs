@@ -119,8 +119,9 @@ public class TutorialLevels : MonoBehaviour {
         foreach (LevelObjects _levelObjects in _level)
         {
             Transform _tempTransform = _levelObjects._transform;
-            // A piece at exactly y = 5 with x >= 0 fails the first three tests and is not moved.
-            if (_tempTransform.position.x >= 0 && _tempTransform.position.y < 5)
+            // Pieces at y <= 5 slide in from their side at their own height; higher ones from the
+            // side's top corner.
+            if (_tempTransform.position.x >= 0 && _tempTransform.position.y <= 5)
             {
                 _tempTransform.position = new Vector3(15, _tempTransform.position.y, 0);
             }

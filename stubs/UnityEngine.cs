@@ -46,7 +46,7 @@ namespace UnityEngine
             T component = new T { name = name };
             component.gameObject = this;
             components.Add(component);
-            Host.Refresh(this);
+            (component as Behaviour)?.Refresh();
             return component;
         }
 
