@@ -26,9 +26,15 @@ public static class Program
     {
         Screen.width = 1080;
         Screen.height = 1920;
-        Host.scenes = new Action[] { Scenes.Tutorial };
+        Host.scenes = new Action[] { Scenes.Tutorial, Scenes.Game };
         SceneManager.LoadScene(0);
-        Host.LoadPending();
+        Load();
+    }
+
+    // A loaded scene runs its first frame before anything is seen, as in Unity.
+    static void Load()
+    {
+        if (Host.LoadPending()) Host.Frame();
     }
 
     public static void Run(string line)
@@ -43,7 +49,7 @@ public static class Program
         {
             Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
         }
-        Host.LoadPending();
+        Load();
     }
 
     static void Command(string[] words)

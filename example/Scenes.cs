@@ -1,6 +1,8 @@
 // The scenes, built in code as Unity's scene files would hold them: objects, components, field values
 // and links, no art. Names are unique, so that commands can find each object.
+using DG.Tweening;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -103,5 +105,114 @@ public static class Scenes
         shot._infoPanel = Make(name + "Info", panel, active: false);
         shot._time = 1.5f;
         return panel;
+    }
+
+    // Scene 1. Level 0 holds the obstacles; the ball stands on the platform.
+    public static void Game()
+    {
+        MainCamera();
+        GameObject managerObject = Make("GameManager");
+        GameManager manager = managerObject.AddComponent<GameManager>();
+        manager._bannerAdUnitId = "banner";
+        GameObject levels = manager._levels = Make("Levels", managerObject);
+        GameObject level = Make("Level0", levels);
+        GameObject body = Make("Body", level, -4, 8);
+        body.AddComponent<Rigidbody>().isKinematic = true;
+        body.AddComponent<Collider>();
+        body.AddComponent<trigger>();
+        GameObject cube = Make("FallingCube", level, -4, 12);
+        cube.tag = "dusen_cube";
+        cube.AddComponent<Rigidbody>();
+        cube.AddComponent<Collider>();
+        GameObject platform = Make("Platform", level, 0, 2);
+        platform.AddComponent<Rigidbody>().isKinematic = true;
+        platform.AddComponent<Collider>().size = new Vector3(4, 1, 1);
+        platform.AddComponent<trigger2>().bekleme_sure = 1;
+        GameObject spinner = Make("Spinner", level, 4, 10);
+        spinner.AddComponent<Rigidbody>().isKinematic = true;
+        GameObject sphere = Make("SpinningSphere", Make("SpinnerArm", spinner, 4, 10), 6, 10);
+        sphere.tag = "donen_kure";
+        sphere.AddComponent<Collider>();
+        GameObject spikes = Make("Spikes", level, 3, 0);
+        spikes.layer = 11;
+        spikes.AddComponent<Collider>();
+        Make("Ground1", Make("Level1", levels), 0, 1).AddComponent<Collider>();
+        Make("Ground2", Make("Level2", levels), 0, 1).AddComponent<Collider>();
+
+        GameObject ballManagerObject = Make("BallManager", managerObject);
+        BallManager ballManager = ballManagerObject.AddComponent<BallManager>();
+        GameObject ball = Make("Ball", ballManagerObject, 0, 3);
+        ball.tag = "Player";
+        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<Collider>();
+        ball.AddComponent<AudioSource>();
+        ball.AddComponent<Ball>();
+        trigger_donen_top ballContacts = ball.AddComponent<trigger_donen_top>();
+        Make("BallSound", ball).AddComponent<AudioSource>();
+        Make("BallEffect", ball, active: false);
+
+        GameObject menuObject = Make("GameMenu", managerObject);
+        GameMenu menu = menuObject.AddComponent<GameMenu>();
+        GameObject touchPanel = ballContacts.panel = Make("TouchPanel", menuObject);
+        touchPanel.AddComponent<Image>();
+        touch_control touch = touchPanel.AddComponent<touch_control>();
+        touch.levelManager = levels;
+        touch._ballManager = ballManager;
+        touch.tut1 = Make("Tut1", menuObject, active: false);
+        touch.tut2 = Make("Tut2", menuObject, active: false);
+        touch.trail = Make("Trail", menuObject);
+        touch.trail.AddComponent<TrailRenderer>();
+        touch.look_obje = Make("Look", menuObject);
+        touch.mesafe1 = 10; touch.mesafe2 = 15; touch.mesafe3 = 20; touch.mesafe4 = 25;
+        touch.mesafe5 = 30; touch.mesafe6 = 35; touch.mesafe7 = 40; touch.mesafe8 = 45;
+        touch.artis = 0.5f;
+        touch.time = 3;
+        TouchControl touch2 = Make("TouchPanel2", menuObject).AddComponent<TouchControl>();
+        touch2._trailRenderer = Make("Trail2", menuObject).AddComponent<TrailRenderer>();
+        touch2._lookObject = Make("Look2", menuObject);
+        touch2._ballManager = ballManager;
+
+        menu._mainPanel = Make("MainPanel", menuObject);
+        menu._pausePanel = Make("PausePanel", menuObject, active: false);
+        menu._succesPanel = Make("SuccesPanel", menuObject, active: false);
+        menu._failPanel = Make("FailPanel", menuObject, active: false);
+        menu._doublePanel = Make("DoublePanel", menuObject, active: false);
+        menu._resumePanel = Make("ResumePanel", menuObject);
+        menu.warning_panel = Make("WarningPanel", menuObject);
+        Text Label(string name) => Make(name, menuObject).AddComponent<Text>();
+        menu._doubleText = Label("DoubleText");
+        menu._failCountDown = Label("FailCountDown");
+        menu._failCountDown2 = Label("FailCountDown2");
+        menu._levelFailText = Label("LevelFailText");
+        menu._diamondText = Label("DiamondText");
+        menu._diamondText2 = Label("DiamondText2");
+        menu._coinText = Label("CoinText");
+        menu._coinText2 = Label("CoinText2");
+        menu._heartText = Label("HeartText");
+        menu._levelSuccesText = Label("LevelSuccesText");
+        menu.heart_value = Label("HeartValue");
+        menu._hearts = new Image[3];
+        menu.temp_pos_heart = new Vector3[3];
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject heart = Make("Heart" + i, menuObject, 100 + 120 * i, 1800);
+            menu._hearts[i] = heart.AddComponent<Image>();
+            DOTweenAnimation tween = heart.AddComponent<DOTweenAnimation>();
+            tween.endPosition = new Vector3(100 + 120 * i, 2100, 0);
+            tween.duration = 0.5f;
+        }
+        GameObject bar = Make("Bar", menuObject);
+        menu.Bar = bar.transform;
+        for (int i = 0; i < 10; i++)
+        {
+            Make("Bar" + i, bar, active: false).AddComponent<Image>();
+        }
+        menu.bar_First = Label("BarFirst");
+        menu.bar_Last = Label("BarLast");
+        menu.color1 = new Color(0, 1, 0);
+        menu.color2 = new Color(1, 1, 0);
+        menu.color3 = new Color(0.5f, 0.5f, 0.5f);
+
+        Make("Banner", managerObject).AddComponent<BannerAc>();
     }
 }

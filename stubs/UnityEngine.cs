@@ -257,8 +257,10 @@ namespace UnityEngine
         }
 
         // Loads the scene that the code asked for, building it anew; its objects start once built.
-        public static void LoadPending()
+        // Tells whether a scene was loaded.
+        public static bool LoadPending()
         {
+            bool loaded = false;
             while (pending >= 0)
             {
                 int index = pending;
@@ -277,7 +279,9 @@ namespace UnityEngine
                 foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Refresh(root);
                 if (loading != null) loading.isDone = true;
                 loading = null;
+                loaded = true;
             }
+            return loaded;
         }
 
         public static void Frame()

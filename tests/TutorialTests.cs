@@ -18,6 +18,9 @@ public class TutorialTests : SceneTest
         Assert.False(Find("TutorialGame").activeSelf);
         Assert.Equal(new[] { 6, 6, 5, 5 }, Get<TutorialLevels>("TutorialLevels")._allLevels.Select(l => l.Count));
         Assert.False(Find("Ground0").activeSelf);
+        PlayerPrefs.SetInt("tutorial", 2);
+        Program.Start();
+        Assert.Equal(1, Host.scene);
     }
 
     [Fact]
@@ -156,6 +159,9 @@ public class TutorialTests : SceneTest
         Assert.NotSame(canvas, Find("TutorialCanvas"));
         Run("call TutorialGame Continue");
         Assert.Equal(1, PlayerPrefs.GetInt("tutorial"));
+        Assert.Equal(1, Host.scene);
+        Program.Start();
+        Assert.Equal(1, Host.scene);
     }
 
     [Fact]
