@@ -28,13 +28,7 @@ public static class Program
         Screen.height = 1920;
         Host.scenes = new Action[] { Scenes.Tutorial, Scenes.Game };
         SceneManager.LoadScene(0);
-        Load();
-    }
-
-    // A loaded scene runs its first frame before anything is seen, as in Unity.
-    static void Load()
-    {
-        if (Host.LoadPending()) Host.Frame();
+        Host.LoadPending();
     }
 
     public static void Run(string line)
@@ -49,7 +43,7 @@ public static class Program
         {
             Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
         }
-        Load();
+        Host.LoadPending();
     }
 
     static void Command(string[] words)

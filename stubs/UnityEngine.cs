@@ -256,32 +256,28 @@ namespace UnityEngine
             pending = index;
         }
 
-        // Loads the scene that the code asked for, building it anew; its objects start once built.
-        // Tells whether a scene was loaded.
-        public static bool LoadPending()
+        // Loads the scene that the code asked for, building it anew; its objects start once built,
+        // and it runs its first frame before anything else is seen, as in Unity.
+        public static void LoadPending()
         {
-            bool loaded = false;
-            while (pending >= 0)
+            if (pending < 0) return;
+            int index = pending;
+            pending = -1;
+            if (index >= scenes.Length || scenes[index] == null)
             {
-                int index = pending;
-                pending = -1;
-                if (index >= scenes.Length || scenes[index] == null)
-                {
-                    Console.WriteLine("scene " + index + " is not in this build");
-                    continue;
-                }
-                running = false;
-                objects.Clear();
-                coroutines.Clear();
-                scene = index;
-                scenes[index]();
-                running = true;
-                foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Refresh(root);
-                if (loading != null) loading.isDone = true;
-                loading = null;
-                loaded = true;
+                Console.WriteLine("scene " + index + " is not in this build");
+                return;
             }
-            return loaded;
+            running = false;
+            objects.Clear();
+            coroutines.Clear();
+            scene = index;
+            scenes[index]();
+            running = true;
+            foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Refresh(root);
+            if (loading != null) loading.isDone = true;
+            loading = null;
+            Frame();
         }
 
         public static void Frame()
