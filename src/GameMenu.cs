@@ -346,6 +346,7 @@ public class GameMenu : MonoBehaviour
     {
         // _contDown is set only by FailPanel, so this needs FailPanel to have run first.
         StopCoroutine(_contDown);
+        deger = 6;
     }
 
 

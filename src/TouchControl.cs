@@ -56,6 +56,7 @@ public class TouchControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     {
         Debug.Log("time " + _tempTime);
         _tempTime = 0;
+        _touch = false;
         Debug.Log("> " + eventData);
     }
 

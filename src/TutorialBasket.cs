@@ -63,9 +63,8 @@ public class TutorialBasket : MonoBehaviour {
         {
             transform.GetComponent<AudioSource>().clip = top_girdi[sayi];
             transform.GetComponent<AudioSource>().Play();
-            // The closing sound starts at 70% of the current animator state's length, read in the
-            // same frame as Play, so it may still report the previous state's length.
-            StartCoroutine(kapat_ses(anim.GetCurrentAnimatorStateInfo(0).length * 0.7f));
+            // The closing sound starts at 70% of the new animator state's length.
+            StartCoroutine(kapat_ses(0.7f));
             girdi = true;
             particle_cop.gameObject.SetActive(true);
 
@@ -73,23 +72,27 @@ public class TutorialBasket : MonoBehaviour {
     }
 
     /// <summary>
-    /// The ball is hidden at once and Succes is called only after one full animation length, so the
-    /// level advances after the basket finishes animating.
+    /// The ball is hidden at once and Succes is called only after one full animation length, read a
+    /// frame after Play once the animator is in the new state, so the level advances after the basket
+    /// finishes animating.
     /// </summary>
     IEnumerator Play(Transform other)
     {
         other.gameObject.SetActive(false);
+        yield return null;
         yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
         other.GetComponent<TutorialBall>().Succes();
     }
 
     /// <summary>
-    /// Plays a random closing clip after the given delay, replacing the clip set on entry.
+    /// Plays a random closing clip after the given part of the new animator state's length, read a
+    /// frame after Play, replacing the clip set on entry.
     /// </summary>
     IEnumerator kapat_ses(float sure)
     {
         
-        yield return new WaitForSeconds(sure);
+        yield return null;
+        yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length * sure);
         int rand = Random.Range(0, kapanma.Length);
         transform.transform.GetComponent<AudioSource>().clip = kapanma[rand];
         transform.transform.GetComponent<AudioSource>().Play();

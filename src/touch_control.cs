@@ -206,7 +206,7 @@ public class touch_control : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
         // screen, a 500 px drag falls in [400, 600), so it uses mesafe3. Drags at or below one
         // eighth, including downward drags, use mesafe1. Drags of a full screen height or more add
         // no force.
-        if ((data.position.y - temp_y) <= Screen.height / 8)
+        if ((data.position.y - temp_y) <= Screen.height / 8f)
         {
             rb.AddForce(vect.normalized*mesafe1,ForceMode.VelocityChange);
             Debug.Log("dusuk1");

@@ -148,6 +148,8 @@ public class GameTests : SceneTest
         Run("call GameMenu FailPanel", "wait 2", "call GameMenu StopCountDown", "wait 8");
         Assert.True(Find("FailPanel").activeSelf);
         Assert.Equal("4", Text("FailCountDown"));
+        Run("call GameMenu FailPanel");
+        Assert.Equal("5", Text("FailCountDown"));
         Program.Start();
         Run("call GameMenu PauseButton", "call GameMenu FailPanel", "wait 10");
         Assert.Equal("5", Text("FailCountDown"));
