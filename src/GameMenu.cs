@@ -35,7 +35,7 @@ public class GameMenu : MonoBehaviour
 
     int y;
     public Vector3[] temp_pos_heart;
-    bool onceee = true;
+    bool once = true;
 
 
     public Transform Bar;
@@ -181,12 +181,12 @@ public class GameMenu : MonoBehaviour
     }
     public void Home()
     {
-        // onceee makes repeated presses load scene 0 only once; timeScale is reset because it
+        // The once flag lets repeated presses load scene 0 only once; timeScale is reset as it
         // carries over into the new scene.
-        if (onceee == true)
+        if (once == true)
         {
-            StartCoroutine(loadScenee());
-            onceee = false; ;
+            StartCoroutine(loadScene());
+            once = false; ;
             Time.timeScale = 1;
         }
     }
@@ -200,7 +200,7 @@ public class GameMenu : MonoBehaviour
     {
         warning_panel.SetActive(false);
     }
-    IEnumerator loadScenee()
+    IEnumerator loadScene()
     {
         async = SceneManager.LoadSceneAsync(0);
         yield return async;

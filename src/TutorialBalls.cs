@@ -108,7 +108,7 @@ public class TutorialBalls : MonoBehaviour
         transform.GetChild(_currentBall).GetComponent<TutorialBall>().Activate();
     }
 
-    public Vector3 GetPoisition()
+    public Vector3 GetPosition()
     {
         return transform.GetChild(_currentBall).position;
     }

@@ -29,14 +29,14 @@ public class TutorialCamera : MonoBehaviour
     {
         // The ball is followed only above 11 and the camera returns to rest below 8; between the
         // two the camera holds still, so it does not jitter around one threshold.
-        if (TutorialBalls.GetPoisition().y > 11)
+        if (TutorialBalls.GetPosition().y > 11)
         {
-            transform.position = Vector3.Lerp(transform.position, new Vector3(0, TutorialBalls.GetPoisition().y, -10), 2 * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, new Vector3(0, TutorialBalls.GetPosition().y, -10), 2 * Time.deltaTime);
             // Only the x part of the Vector2 lerp is used, so this is a plain float lerp of the
             // orthographic size.
             GetComponent<Camera>().orthographicSize = Vector2.Lerp(new Vector2(GetComponent<Camera>().orthographicSize, 0), new Vector2(orthographicMax, 0), 2 * Time.deltaTime).x;
         }
-        else if (TutorialBalls.GetPoisition().y < 8)
+        else if (TutorialBalls.GetPosition().y < 8)
         {
             transform.position = Vector3.Lerp(transform.position, new Vector3(0, 7, -10), 5 * Time.deltaTime);
             GetComponent<Camera>().orthographicSize = Vector2.Lerp(new Vector2(GetComponent<Camera>().orthographicSize, 0), new Vector2(orthographicMin, 0), 5 * Time.deltaTime).x;

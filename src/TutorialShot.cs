@@ -45,8 +45,8 @@ public class TutorialShot : MonoBehaviour {
             _tail.SetActive(true);
         }
 
-        Vector2 _heree= (Vector2)Camera.main.WorldToScreenPoint(_startObje.transform.position);
-        Debug.Log("@@@@@@@@@@@scren pos "+ _heree);
+        Vector2 _screenPos= (Vector2)Camera.main.WorldToScreenPoint(_startObje.transform.position);
+        Debug.Log("@@@@@@@@@@@scren pos "+ _screenPos);
     }
 
     /// <summary>
