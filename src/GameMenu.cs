@@ -186,7 +186,7 @@ public class GameMenu : MonoBehaviour
         if (once == true)
         {
             StartCoroutine(loadScene());
-            once = false; ;
+            once = false;
             Time.timeScale = 1;
         }
     }

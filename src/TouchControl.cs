@@ -67,7 +67,7 @@ public class TouchControl : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
         if (_first)
         {
             _first = false;
-            _ballManager.GetComponent<BallManager>().ResetBall();
+            _ballManager.ResetBall();
 
         }
 

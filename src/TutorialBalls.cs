@@ -27,7 +27,7 @@ public class TutorialBalls : MonoBehaviour
         this._spawnPoint = _spawnPoint;
         // Starts at x = 15 and z = 0 at the spawn height so Update can slide it sideways into
         // place.
-        transform.GetChild(_currentBall).transform.position = new Vector3(15, _spawnPoint.y, 0);
+        transform.GetChild(_currentBall).position = new Vector3(15, _spawnPoint.y, 0);
         
         transform.GetChild(_currentBall).gameObject.SetActive(true);
         _rePlace = true;
@@ -48,18 +48,18 @@ public class TutorialBalls : MonoBehaviour
             }
             // Covers 5 * deltaTime of the remaining gap each frame, about 8% at 60 fps, so it
             // slows on approach.
-            transform.GetChild(_currentBall).transform.position = Vector3.Lerp(transform.GetChild(_currentBall).transform.position, _spawnPoint, Time.deltaTime * 5);
+            transform.GetChild(_currentBall).position = Vector3.Lerp(transform.GetChild(_currentBall).position, _spawnPoint, Time.deltaTime * 5);
             // Spin follows the remaining x gap: 2 units away turns it 10 degrees this frame,
             // fading to zero on arrival.
-            transform.GetChild(_currentBall).transform.Rotate(0, 0, (transform.GetChild(_currentBall).transform.position.x - _spawnPoint.x) * 5);
-            if (Sensitive(transform.GetChild(_currentBall).transform.position, _spawnPoint))
+            transform.GetChild(_currentBall).Rotate(0, 0, (transform.GetChild(_currentBall).position.x - _spawnPoint.x) * 5);
+            if (Sensitive(transform.GetChild(_currentBall).position, _spawnPoint))
             {
                 _rePlace = false;
                
                 transform.GetChild(_currentBall).position = _spawnPoint;
                 transform.GetChild(_currentBall).GetComponent<Rigidbody>().isKinematic = true;
                 // Kept so ResetBall can restore the ball's scale.
-                _scale = transform.GetChild(_currentBall).transform.localScale;
+                _scale = transform.GetChild(_currentBall).localScale;
                 _tutorialCanvas.SetUI();
             }
         }
@@ -94,7 +94,7 @@ public class TutorialBalls : MonoBehaviour
         // once it reports active again.
         if (_active == false && transform.GetChild(_currentBall).GetComponent<TutorialBall>()._active == true)
         {
-            Vector3 _spawnPoint = _tutorialCanvas._tutorialLevels.GetComponent<TutorialLevels>().SpawnPoint(_tutorialCanvas.ActiveLevel);
+            Vector3 _spawnPoint = _tutorialCanvas._tutorialLevels.SpawnPoint(_tutorialCanvas.ActiveLevel);
 
             transform.GetChild(_currentBall).position = _spawnPoint;
 
@@ -147,15 +147,15 @@ public class TutorialBalls : MonoBehaviour
 
         transform.GetChild(_currentBall).gameObject.SetActive(false);
         transform.GetChild(_currentBall).position = _spawnPoint;
-        transform.GetChild(_currentBall).transform.localScale = _scale;
+        transform.GetChild(_currentBall).localScale = _scale;
         transform.GetChild(_currentBall).GetComponent<Rigidbody>().velocity = Vector3.zero;
         transform.GetChild(_currentBall).gameObject.SetActive(true);
-        _tutorialCanvas._tutorialLevels.GetComponent<TutorialLevels>().LevelReset();
+        _tutorialCanvas._tutorialLevels.LevelReset();
         transform.GetChild(_currentBall).GetComponent<TutorialBall>().Fail();
         transform.GetChild(_currentBall).GetComponent<TutorialBall>().EndGame();
         transform.GetChild(_currentBall).GetComponent<TutorialBall>()._wait = false;
         transform.GetChild(_currentBall).GetComponent<Rigidbody>().isKinematic = false;
-        _tutorialTouchControl.GetComponent<TutorialTouchControl>()._ilk = false;
+        _tutorialTouchControl._ilk = false;
     }
 
     private bool Sensitive(Vector3 source, Vector3 target)

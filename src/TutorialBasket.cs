@@ -44,13 +44,13 @@ public class TutorialBasket : MonoBehaviour {
         {
             // Zeroing the reset timer and turning off auto reset keep the level from resetting
             // while the scoring animation plays.
-            _tutorialBalls.GetComponent<TutorialBalls>()._resetTime = 0;
-            _tutorialTouchControl.GetComponent<TutorialTouchControl>()._autoReset = false;
+            _tutorialBalls._resetTime = 0;
+            _tutorialTouchControl._autoReset = false;
             _animation.SetActive(true);
             _mesh.SetActive(false);
             // Touch input is switched off so the player cannot shoot again during the scoring
             // sequence.
-            _tutorialTouchControl.GetComponent<TutorialTouchControl>().enabled = false;
+            _tutorialTouchControl.enabled = false;
             anim.Play("durum1");
             StartCoroutine(Play(other.transform));
         }
@@ -94,8 +94,8 @@ public class TutorialBasket : MonoBehaviour {
         yield return null;
         yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length * sure);
         int rand = Random.Range(0, kapanma.Length);
-        transform.transform.GetComponent<AudioSource>().clip = kapanma[rand];
-        transform.transform.GetComponent<AudioSource>().Play();
+        transform.GetComponent<AudioSource>().clip = kapanma[rand];
+        transform.GetComponent<AudioSource>().Play();
 
 
     }

@@ -97,11 +97,10 @@ public class TutorialLevels : MonoBehaviour {
         List<LevelObjects> _level = _allLevels[_levelId];
         foreach (LevelObjects _levelObjects in _level)
         {
-            Transform _tempTransform = _levelObjects._transform;
             _levelObjects._transform.position = _levelObjects._position;
             _levelObjects._transform.rotation = _levelObjects._rotation;
             _levelObjects._transform.localScale = _levelObjects._scale;
-            if (_tempTransform.GetComponent<Rigidbody>())
+            if (_levelObjects._transform.GetComponent<Rigidbody>())
             {
                 _levelObjects._transform.GetComponent<Rigidbody>().isKinematic = true;
                 _levelObjects._transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -157,7 +156,6 @@ public class TutorialLevels : MonoBehaviour {
             List<LevelObjects> _level = _allLevels[_levelId];
             foreach (LevelObjects _levelObjects in _level)
             {
-                Transform _tempTransform = _levelObjects._transform;
                 _levelObjects._transform.position = Vector3.Lerp(_levelObjects._transform.position, _levelObjects._position, Time.deltaTime*5);
                 if (Sensitive(_levelObjects._transform.position, _levelObjects._position))
                 {

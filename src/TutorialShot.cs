@@ -15,8 +15,8 @@ public class TutorialShot : MonoBehaviour {
     {
         // Start and end screen points come from the world markers and the main camera; Update
         // recomputes them every frame so the hand follows camera moves.
-        _startPos = (Vector2)Camera.main.WorldToScreenPoint(_startObje.transform.position);
-            _endPos = (Vector2)Camera.main.WorldToScreenPoint(_endObje.transform.position);
+        _startPos = Camera.main.WorldToScreenPoint(_startObje.transform.position);
+            _endPos = Camera.main.WorldToScreenPoint(_endObje.transform.position);
     }
     void OnEnable()
     {
@@ -45,7 +45,7 @@ public class TutorialShot : MonoBehaviour {
             _tail.SetActive(true);
         }
 
-        Vector2 _screenPos= (Vector2)Camera.main.WorldToScreenPoint(_startObje.transform.position);
+        Vector2 _screenPos= Camera.main.WorldToScreenPoint(_startObje.transform.position);
         Debug.Log("@@@@@@@@@@@scren pos "+ _screenPos);
     }
 

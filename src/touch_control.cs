@@ -271,7 +271,7 @@ public class touch_control : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
         if (_ilk)
         {
             _ilk = false;
-            _ballManager.GetComponent<BallManager>().ResetBall();
+            _ballManager.ResetBall();
         }
         else
         {
